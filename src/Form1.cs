@@ -855,6 +855,31 @@ namespace M_busToModbusPeiZhi
             }
         }
 		/// <summary>
+		/// 把文件写入下位机：每帧最多200个数据字节，寄存器地址从0递增，奇数长度的最后一个字节补0。
+		/// gnm 为 16（配置文件）或 9（升级文件）。遇到第一个不是8字节应答的回复就停止，返回 false。
+		/// </summary>
+		public bool XieWenJian(byte[] wenjian, byte gnm, ProgressBar jdt)
+		{
+			jdt.Maximum = wenjian.Length;
+			jdt.Value = 0;
+			for (int i = 0; i < wenjian.Length; i += 200)
+			{
+				int len = Math.Min(200, wenjian.Length - i);
+				byte[] data = new byte[len + len % 2];
+				Array.Copy(wenjian, i, data, 0, len);
+				Int16 qidizhi = Convert.ToInt16(i / 2);
+				byte[] zl = (gnm == 16) ? GetZhiLing_10(qidizhi, data) : GetZhiLing_09(qidizhi, data);
+				byte[] hf = FaSong(zl);
+				if (hf == null || hf.Length != 8 || hf[1] != gnm)
+				{
+					return false;
+				}
+				jdt.Value = i + len;
+				jdt.Refresh();
+			}
+			return true;
+		}
+		/// <summary>
 		/// 接收从串口接收的数据
 		/// </summary>
 		/// <returns></returns>
@@ -1023,7 +1048,7 @@ namespace M_busToModbusPeiZhi
 			xy_wei = xy_tou + 4 + xy_Length;
 
             // Byte counts above 103 are rejected, because 104 / 2 = 52 exceeds 51.
-            if (xy_wei > SumLength | (xy_Length / 2) > 51)
+            if (xy_wei >= SumLength | (xy_Length / 2) > 51)
             {
                 RecordLog("解析错误", "数据格式不对或没有接受完整xy_wei=" + xy_wei + ",xy_tou=" + xy_tou); bts[0] = 1; return bts;
 

@@ -397,13 +397,13 @@ namespace M_busToModbusPeiZhi
 				else
 				{
 					Parity parity = Parity.None;
-					if (this.com_JYW.SelectedText == "偶校验")
+					if (this.com_JYW.Text == "偶校验")
 					{
 						parity = Parity.Even;
 					}
 					else
 					{
-						if (this.com_JYW.SelectedText == "奇校验")
+						if (this.com_JYW.Text == "奇校验")
 						{
 							parity = Parity.Odd;
 						}
@@ -445,9 +445,8 @@ namespace M_busToModbusPeiZhi
 					// Dropped so that state 3 cannot pick up a reply left from an earlier run.
 					this.jszl = null;
 					this.iftc = false;
-					// Text of fewer than two characters is replaced by the default 10 seconds in
-					// the box.
-					string text = (this.text_DQJG.Text.Length > 1) ? this.text_DQJG.Text : this.GetMRDQJG();
+					// Empty text is replaced by the default 10 seconds in the box.
+					string text = (this.text_DQJG.Text.Length > 0) ? this.text_DQJG.Text : this.GetMRDQJG();
 					this.but_OpenCOM.Enabled = false;
 					this.but_DCJCQDZ.Enabled = false;
 					this.com_DQFS.Enabled = false;
@@ -784,8 +783,7 @@ namespace M_busToModbusPeiZhi
 			}
 			else
 			{
-				// Bands are 1–10, 11–20, 22–27 and 29–31. Every other value, including 21 and 28,
-				// gives 错误代码.
+				// Bands are 1–10, 11–20, 21–27 and 28–31. Every other value gives 错误代码.
 				if (dwbh > 0 && dwbh <= 10)
 				{
 					result = "DIF Error";
@@ -798,13 +796,13 @@ namespace M_busToModbusPeiZhi
 					}
 					else
 					{
-						if (dwbh > 21 && dwbh <= 27)
+						if (dwbh >= 21 && dwbh <= 27)
 						{
 							result = "DataError";
 						}
 						else
 						{
-							if (dwbh > 28 && dwbh <= 31)
+							if (dwbh >= 28 && dwbh <= 31)
 							{
 								result = "Other Error";
 							}

@@ -104,6 +104,7 @@ namespace M_busToModbusPeiZhi
 
         private void fileSystemWatcher1_Changed(object sender, RenamedEventArgs e)
         {
+            fileSystemWatcher1_Changed(sender, (FileSystemEventArgs)e);
         }
 
         private void but_QD_MouseEnter(object sender, EventArgs e)

@@ -92,16 +92,17 @@ namespace M_busToModbusPeiZhi
             {
                 lab_rz.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 // The path is relative to the current working directory, not the executable's
-                // folder, so it depends on how the program was started.
+                // folder, so it depends on how the program was started. It is built with the
+                // platform's separator, since a trailing backslash breaks the argument under Mono.
                 string pth = System.IO.Directory.GetCurrentDirectory();
-                pth += "\\Log";
+                pth = Path.Combine(pth, "Log");
                 if (!System.IO.Directory.Exists(pth))
                 {//文件夹不存在
                     // Creating the folder means explorer always has a folder to open, even before
                     // any log has been written.
                     System.IO.Directory.CreateDirectory(pth);
                 }
-                pth += "\\";
+                pth += Path.DirectorySeparatorChar;
 
                 System.Diagnostics.Process.Start("explorer.exe", @pth);
                 // Holds the wait cursor for 800 ms before restoring the designer's hand cursor.
