@@ -120,8 +120,12 @@ namespace M_busToModbusPeiZhi.Tests
                 Assert.Equal(new[] { Path.Combine("peizhi", "x.khconfig") }, list.Items.Cast<string>());
                 Ui.Click(of, "but_QD");
                 Assert.Equal(new[] { "请选择文件!" }, ui.Messages);
+                // Mono reports a rename as Deleted and Created; Windows raises Renamed, given here.
+                var watcher = Ui.Get<FileSystemWatcher>(of, "fileSystemWatcher1");
+                watcher.EnableRaisingEvents = false;
                 File.Move(Path.Combine("peizhi", "y.bin"), Path.Combine("peizhi", "y.khconfig"));
-                Assert.True(Ui.Until(() => list.Items.Count == 2, 5000));
+                Ui.Call(of, "fileSystemWatcher1_Changed", watcher, new RenamedEventArgs(WatcherChangeTypes.Renamed, "peizhi", "y.khconfig", "y.bin"));
+                Assert.Equal(2, list.Items.Count);
                 of.Close();
             }
         }

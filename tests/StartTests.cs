@@ -41,14 +41,17 @@ namespace M_busToModbusPeiZhi.Tests
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
             {
-                var main = new Main();
-                main.Show();
-                Ui.Call(main, "lab_rz_Click", main, EventArgs.Empty);
-                Assert.True(Ui.Until(() => File.Exists(record), 5000));
+                using (new Ui())
+                {
+                    var main = new Main();
+                    main.Show();
+                    Ui.Call(main, "lab_rz_Click", main, EventArgs.Empty);
+                    Assert.True(Ui.Until(() => File.Exists(record), 5000));
+                    main.Close();
+                }
                 string log = Path.Combine(Directory.GetCurrentDirectory(), "Log");
                 Assert.Equal(log + "/", File.ReadAllText(record).Trim());
                 Assert.True(Directory.Exists(log));
-                main.Close();
             }
             finally { Environment.SetEnvironmentVariable("PATH", path); }
         }
