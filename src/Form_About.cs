@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -10,7 +9,6 @@ namespace M_busToModbusPeiZhi
 	/// </summary>
 	public class Form_About : Form1
 	{
-		private IContainer components = null;
 		private Label lab_MingCheng;
 		private Label lab_BanBen;
 		private Label lab_ChangJia;
@@ -26,14 +24,6 @@ namespace M_busToModbusPeiZhi
 		private void but_QD_Click(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.OK;
-		}
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 		private void InitializeComponent()
 		{

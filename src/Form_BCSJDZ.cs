@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -11,7 +10,6 @@ namespace M_busToModbusPeiZhi
 	/// </summary>
 	public class Form_BCSJDZ : Form1
 	{
-		private IContainer components = null;
 		private DataGridView dataGridView1;
 		private DataGridViewTextBoxColumn bh;
 		private DataGridViewTextBoxColumn ybdz;
@@ -63,7 +61,6 @@ namespace M_busToModbusPeiZhi
 					sb.Append("\r\n");
 					foreach (DataGridViewRow r in this.dataGridView1.Rows)
 					{
-						if (r.IsNewRow) continue;
 						foreach (DataGridViewCell c in r.Cells)
 						{
 							sb.Append(c.ColumnIndex > 0 ? "," : "").Append(c.Value);
@@ -83,14 +80,6 @@ namespace M_busToModbusPeiZhi
 		private void but_GuanBi_Click(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.Cancel;
-		}
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 		private void InitializeComponent()
 		{

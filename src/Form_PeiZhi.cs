@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
@@ -11,7 +10,6 @@ namespace M_busToModbusPeiZhi
 	/// </summary>
 	public class Form_PeiZhi : Form1
 	{
-		private IContainer components = null;
 		private GroupBox groupBox1;
 		private PictureBox pictureBox1;
 		private M_Button but_OpenCOM;
@@ -80,14 +78,6 @@ namespace M_busToModbusPeiZhi
 			}
 			MessageBox.Show(this, cg ? "配置成功!" : "配置失败!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			this.AnNiuZhuangTai();
-		}
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 		private void InitializeComponent()
 		{
