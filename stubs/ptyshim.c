@@ -1,13 +1,16 @@
 /* Stand-in for a real serial port's modem-control lines, loaded with LD_PRELOAD.
  * Mono's SerialPort.Open sets DTR/RTS with TIOCMBIS/TIOCMBIC, which fail on a
  * pseudo-terminal with ENOTTY. This lets those four modem-line requests succeed
- * there (TIOCMGET reports no lines set); every other call is passed on unchanged.
+ * there (TIOCMGET reports no lines set). A pseudo-terminal has no parity either: the
+ * kernel drops PARENB, and the C library's tcsetattr then reports EINVAL, so such a call
+ * is passed on once more without PARENB/PARODD. Every other call is passed on unchanged.
  * Build: gcc -shared -fPIC -o ptyshim.so ptyshim.c -ldl */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <errno.h>
 #include <stdarg.h>
 #include <sys/ioctl.h>
+#include <termios.h>
 
 int ioctl(int fd, unsigned long request, ...)
 {
@@ -28,6 +31,23 @@ int ioctl(int fd, unsigned long request, ...)
             *(int *)arg = 0;
         errno = 0;
         return 0;
+    }
+    return r;
+}
+
+int tcsetattr(int fd, int action, const struct termios *t)
+{
+    static int (*real_tcsetattr)(int, int, const struct termios *);
+    struct termios no_parity;
+    int r;
+
+    if (!real_tcsetattr)
+        real_tcsetattr = (int (*)(int, int, const struct termios *))dlsym(RTLD_NEXT, "tcsetattr");
+    r = real_tcsetattr(fd, action, t);
+    if (r == -1 && errno == EINVAL && (t->c_cflag & PARENB)) {
+        no_parity = *t;
+        no_parity.c_cflag &= ~(PARENB | PARODD);
+        r = real_tcsetattr(fd, action, &no_parity);
     }
     return r;
 }

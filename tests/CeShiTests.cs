@@ -108,9 +108,15 @@ namespace M_busToModbusPeiZhi.Tests
                 Assert.Equal(new[] { "请输入MODBUS站址!" }, ui.Messages);
                 Assert.Equal("打开串口", Ui.Get<Button>(cs, "but_OpenCOM").Text);
                 Ui.Get<TextBox>(cs, "text_ID").Text = "1";
-                Ui.Get<ComboBox>(cs, "com_JYW").SelectedIndex = 2;
+                Ui.Get<ComboBox>(cs, "com_JYW").SelectedIndex = 0;
                 Ui.Click(cs, "but_OpenCOM");
                 var port = Ui.Get<SerialPort>(cs, "serialPort1");
+                Assert.True(port.IsOpen);
+                Ui.Click(cs, "but_OpenCOM");
+                Assert.False(port.IsOpen);
+                Ui.Get<ComboBox>(cs, "com_JYW").SelectedIndex = 2;
+                Ui.Click(cs, "but_OpenCOM");
+                Assert.Empty(ui.Messages.Skip(1));
                 Assert.True(port.IsOpen);
                 Assert.Equal(Parity.Even, port.Parity);
                 cs.Close();
