@@ -1,4 +1,4 @@
-/* Stand-in for a real serial port's modem-control lines, loaded with LD_PRELOAD.
+/* Stand-in for a real serial port's modem-control lines and parity, loaded with LD_PRELOAD.
  * Mono's SerialPort.Open sets DTR/RTS with TIOCMBIS/TIOCMBIC, which fail on a
  * pseudo-terminal with ENOTTY. This lets those four modem-line requests succeed
  * there (TIOCMGET reports no lines set). A pseudo-terminal has no parity either: the
