@@ -1028,10 +1028,10 @@ namespace M_busToModbusPeiZhi
                         continue;
                     }
                     // An exception reply is five bytes: address, code, error code and two CRC
-                    // bytes. If the CRC does not match, the message is not shown and the scan
-                    // moves on to the next byte.
+                    // bytes. If the fifth byte is missing or the CRC does not match, the message
+                    // is not shown and the scan moves on to the next byte.
                     byte[] crcres = Crc(receivedData, xy_tou, xy_tou + 3);
-                    if (crcres[1] == receivedData[xy_tou + 3] & crcres[0] == receivedData[xy_tou + 4])
+                    if (xy_tou + 4 < SumLength && crcres[1] == receivedData[xy_tou + 3] & crcres[0] == receivedData[xy_tou + 4])
                     {
                         MessageBox.Show(this, s1, "提示",
                                      System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -1088,7 +1088,8 @@ namespace M_busToModbusPeiZhi
                 if (data[0] == 0 || data[0] == 1)
                 {
                     JSCS = 200;//不建议修改接收超时
-                    FaSong(fszl);
+                    serialPort1.DiscardInBuffer();
+                    serialPort1.Write(fszl, 0, fszl.Length);
                     len--;
                 }
                 else

@@ -89,6 +89,11 @@ namespace M_busToModbusPeiZhi
 			this.but_DCJCQDZ.Enabled = false;
 			this.timer1.Enabled = false;
 		}
+		private void Form_CeShi_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			// Ends the TimeXH loop, which would otherwise keep polling after the window is gone.
+			this.iftc = true;
+		}
 		private int sbfz;
 		/// <summary>
 		/// dq_index holds the TimeSJ state, yb_index the meter being polled, pzl the meter count
@@ -110,9 +115,10 @@ namespace M_busToModbusPeiZhi
 		}
 		/// <summary>
 		/// State machine stepped by TimeXH about every 100 ms. States: 1 reads the gateway header
-		/// (14 registers at 5005), 2 polls the next meter, 3 waits for jszl to fill, 4 counts down
-		/// the repeat interval, 5 reports a timeout, -1 finishes, 0 is idle. Any exception is
-		/// swallowed, so the state stays put and is retried on the next step.
+		/// (14 registers at 5005), 2 polls the next meter, 3 takes jszl if it is set and otherwise
+		/// reports a timeout, 4 counts down the repeat interval, 5 shows the timeout, -1 finishes,
+		/// 0 is idle. Any exception is swallowed, so the state stays put and is retried on the next
+		/// step.
 		/// </summary>
 		private void TimeSJ()
 		{
@@ -126,7 +132,7 @@ namespace M_busToModbusPeiZhi
 					this.text_ID.Text = this.czdz.ToString();
 					byte[] zhiLing_ = this.GetZhiLing_03(5005, 14, this.czdz);
 					byte[] array = this.FaSong(zhiLing_);
-					if (array != null && array.Length > 2)
+					if (array != null && array.Length > 20)
 					{
 						// Fixed offsets into the header reply. sbfz comes from byte 6, gzms from
 						// byte 18, and pzl (the meter count) from bytes 19 and 20, big-endian.
@@ -199,8 +205,8 @@ namespace M_busToModbusPeiZhi
 						}
 						else
 						{
-							// A null reply means no data came back yet. The state waits until jszl
-							// is set.
+							// A null reply means every write failed. State 3 takes jszl if it is
+							// set and otherwise reports a timeout.
 							this.dq_index = 3;
 						}
 					}
@@ -241,6 +247,10 @@ namespace M_busToModbusPeiZhi
 							this.yb_index++;
 							this.dq_index = 2;
 						}
+					}
+					else
+					{
+						this.dq_index = 5;
 					}
 				}
 				else if (this.dq_index == 4)
@@ -510,6 +520,7 @@ namespace M_busToModbusPeiZhi
 				{
 				}
 				form_BCSJDZ.Close();
+				form_BCSJDZ.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -886,6 +897,7 @@ namespace M_busToModbusPeiZhi
 				{
 				}
 				form_MBUSJS.Close();
+				form_MBUSJS.Dispose();
 			}
 			catch (Exception ex)
 			{
@@ -1416,6 +1428,7 @@ namespace M_busToModbusPeiZhi
 			base.Name = "Form_CeShi";
             base.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			base.Load += new System.EventHandler(this.Form_CeShi_Load);
+			base.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form_CeShi_FormClosed);
 			this.groupBox5.ResumeLayout(false);
 			this.groupBox4.ResumeLayout(false);
 			this.groupBox4.PerformLayout();

@@ -131,6 +131,8 @@ namespace M_busToModbusPeiZhi
         {
             if (disposing && components != null)
                 components.Dispose();
+            if (disposing)
+                fileSystemWatcher1.Dispose();
             base.Dispose(disposing);
         }
 

@@ -62,6 +62,7 @@ namespace M_busToModbusPeiZhi
 				this.text_WenJian.Text = this.wenjian;
 			}
 			f_of.Close();
+			f_of.Dispose();
 			this.AnNiuZhuangTai();
 		}
 		private void but_XieRu_Click(object sender, EventArgs e)

@@ -40,6 +40,7 @@ namespace M_busToModbusPeiZhi
                 else
                 { }
                 f_pz.Close();
+                f_pz.Dispose();
             }
             catch (Exception ex1)
             {
@@ -60,6 +61,7 @@ namespace M_busToModbusPeiZhi
                 else
                 { }
                 f_cs.Close();
+                f_cs.Dispose();
             }
             catch (Exception ex1)
             {
@@ -78,6 +80,7 @@ namespace M_busToModbusPeiZhi
                 else
                 { }
                 f_cs.Close();
+                f_cs.Dispose();
             }
             catch (Exception ex1)
             {
@@ -127,6 +130,7 @@ namespace M_busToModbusPeiZhi
             else
             { }
             f_up.Close();
+            f_up.Dispose();
         }
 
         //官网
@@ -143,6 +147,7 @@ namespace M_busToModbusPeiZhi
             else
             { }
             f_gy.Close();
+            f_gy.Dispose();
         }
 
 

@@ -59,8 +59,10 @@ namespace M_busToModbusPeiZhi.Tests
             }
         }
 
-        [Fact]
-        public void Repeated_read_waits_the_interval_until_stopped()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Repeated_read_waits_the_interval_until_stopped_or_closed(bool closed)
         {
             using (var peer = new PtyPeer(Rtu.Gateway(TwoMeters(0, 0))))
             using (var ui = new Ui())
@@ -71,6 +73,12 @@ namespace M_busToModbusPeiZhi.Tests
                 Ui.Click(cs, "but_DuQu");
                 Assert.True(Ui.Until(() => peer.Received.Count >= 6, 8000));
                 Assert.Equal("1", Ui.Get<TextBox>(cs, "text_DQJG").Text);
+                if (closed)
+                {
+                    ((Form)cs).Close();
+                    Assert.True(Ui.Get<bool>(cs, "iftc"));
+                    return;
+                }
                 Ui.Click(cs, "but_DuQu");
                 Assert.Contains("读取结束!", ui.Messages);
                 Assert.Equal("读取数据", Ui.Get<Button>(cs, "but_DuQu").Text);
@@ -90,6 +98,23 @@ namespace M_busToModbusPeiZhi.Tests
                 Assert.Equal("10", Ui.Get<TextBox>(cs, "text_DQJG").Text);
                 Assert.True(Ui.Until(() => ui.HasMessage("读取结束!"), 30000));
                 Assert.Equal(1, Ui.Get<DataGridView>(cs, "dataGridView1").Rows.Count);
+                cs.Close();
+            }
+        }
+
+        [Fact]
+        public void A_line_lost_after_the_header_ends_the_read_with_a_timeout()
+        {
+            PtyPeer peer = null;
+            var gateway = Rtu.Gateway(TwoMeters(0, 0));
+            using (peer = new PtyPeer(f => { if (f[3] == 0x8D) return gateway(f); peer.HangUp(); return null; }))
+            using (var ui = new Ui())
+            {
+                var cs = Open(peer);
+                Ui.Click(cs, "but_DuQu");
+                Assert.True(Ui.Until(() => ui.HasMessage("读取结束!"), 30000));
+                Assert.Equal(new[] { "读取超时!", "读取结束!" }, ui.Messages);
+                Assert.Equal("读取失败", Cell(cs, 0, "dqzt"));
                 cs.Close();
             }
         }
@@ -135,6 +160,8 @@ namespace M_busToModbusPeiZhi.Tests
                 Assert.Equal(new byte[] { 0 }, cs.JieShou(request));
                 Assert.Equal(new byte[] { 1 }, reply(good.Take(6).Concat(new byte[] { 0 }).ToArray()));
                 Assert.Equal(new byte[] { 1 }, reply(good.Take(6).ToArray()));
+                Assert.Equal(new byte[] { 1 }, reply(Rtu.WithCrc(0xFF, 0x83, 2).Take(4).ToArray()));
+                Assert.Empty(ui.Messages);
                 Assert.Equal(new byte[] { 3, 2 }, reply(Rtu.WithCrc(0xFF, 0x83, 2)));
                 Assert.Contains("读取地址出错！", ui.Messages);
                 Assert.Equal(good, reply(good));

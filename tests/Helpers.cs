@@ -33,7 +33,8 @@ namespace M_busToModbusPeiZhi.Tests
         public readonly string Link;
         public readonly List<byte[]> Frames = new List<byte[]>();
         readonly Func<byte[], byte[]> answer;
-        readonly int master, slave;
+        readonly int slave;
+        int master;
         readonly Thread thread;
         volatile bool stop;
 
@@ -53,6 +54,9 @@ namespace M_busToModbusPeiZhi.Tests
         }
 
         public void Send(byte[] data) { write(master, data, data.Length); }
+
+        /// <summary>Drops the line as an unplugged adapter does: the program's writes then fail.</summary>
+        public void HangUp() { stop = true; close(master); master = -1; }
 
         public List<byte[]> Received { get { lock (Frames) return Frames.ToList(); } }
 
