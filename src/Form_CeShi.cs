@@ -130,19 +130,18 @@ namespace M_busToModbusPeiZhi
 					// throws and is swallowed by the catch.
 					this.czdz = ((this.text_ID.Text.Length > 0) ? Convert.ToByte(this.text_ID.Text) : this.czdz);
 					this.text_ID.Text = this.czdz.ToString();
-					byte[] zhiLing_ = this.GetZhiLing_03(5005, 14, this.czdz);
-					byte[] array = this.FaSong(zhiLing_);
-					if (array != null && array.Length > 20)
+					byte[] jsD = this.FaSong(this.GetZhiLing_03(5005, 14, this.czdz));
+					if (jsD != null && jsD.Length > 20)
 					{
 						// Fixed offsets into the header reply. sbfz comes from byte 6, gzms from
 						// byte 18, and pzl (the meter count) from bytes 19 and 20, big-endian.
 						// sjgs is the third byte from the end, just ahead of a two-byte trailer.
-						this.sbfz = (int)array[6];
+						this.sbfz = jsD[6];
 						// Example: bytes 0x00 and 0x0C give 12 meters. pzl bounds the polling
 						// loop, the progress bar and the export.
-						this.pzl = (int)(array[19] * 256 + array[20]);
-						this.sjgs = array[array.Length - 3];
-						this.gzms = array[18];
+						this.pzl = jsD[19] * 256 + jsD[20];
+						this.sjgs = jsD[jsD.Length - 3];
+						this.gzms = jsD[18];
 						this.progressBar1.Maximum = this.pzl;
 						this.progressBar1.Value = 0;
 						this.yb_index = 0;
@@ -166,27 +165,27 @@ namespace M_busToModbusPeiZhi
 						this.progressBar1.Value++;
 						this.dataGridView1.Rows[this.yb_index].Cells["dqzt"].Value = "正在读取";
 						this.dataGridView1.Rows[this.yb_index].Cells["id"].Value = this.yb_index + 1;
-						byte[] zhiLing_;
+						byte[] zl;
 						if (this.gzms == 0)
 						{
 							// Each meter owns a block of 50 registers starting at yb_index*50+1.
 							// Meter 0 uses 1..50 and meter 2 uses 101..150. When gzms is 0,
 							// function 03 is used; otherwise 04.
-							zhiLing_ = this.GetZhiLing_03(Convert.ToUInt16(this.yb_index * 50 + 1), 50, this.czdz);
+							zl = this.GetZhiLing_03(Convert.ToUInt16(this.yb_index * 50 + 1), 50, this.czdz);
 						}
 						else
 						{
-							zhiLing_ = this.GetZhiLing_04(Convert.ToUInt16(this.yb_index * 50 + 1), 50, this.czdz);
+							zl = this.GetZhiLing_04(Convert.ToUInt16(this.yb_index * 50 + 1), 50, this.czdz);
 						}
-						byte[] array2 = this.FaSong(zhiLing_);
-						if (array2 != null)
+						byte[] jsD = this.FaSong(zl);
+						if (jsD != null)
 						{
 							// 50 registers carry 100 data bytes, so only a reply longer than 100
 							// bytes is parsed. Shorter replies zero the row and count as a failed
 							// read.
-							if (array2 != null && array2.Length > 2  && array2.Length > 100)
+							if (jsD != null && jsD.Length > 2  && jsD.Length > 100)
 							{
-								this.JieXi(array2, this.yb_index, 0);
+								this.JieXi(jsD, this.yb_index, 0);
 								// Cleared after use so state 3 never parses the same reply twice.
 								this.jszl = null;
 								this.dataGridView1.Rows[this.yb_index].Cells["dqzt"].Value = "已读取";
@@ -196,7 +195,7 @@ namespace M_busToModbusPeiZhi
 							}
 							else
 							{
-								this.JieXi_False(array2, this.yb_index, 0);
+								this.JieXi_False(jsD, this.yb_index, 0);
 								this.jszl = null;
 								this.dataGridView1.Rows[this.yb_index].Cells["dqzt"].Value = "读取失败";
 								this.yb_index++;
@@ -307,13 +306,13 @@ namespace M_busToModbusPeiZhi
 		{
 			this.dataGridView1.Rows[yb_index].Cells["id"].Value = yb_index + 1;
 			data_tou += 3;
-			byte b = data[data_tou + 1];
+			byte xylx = data[data_tou + 1];
 			data_tou += 2;
-			byte b2 = data[data_tou + 1];
-			this.dataGridView1.Rows[yb_index].Cells["ybtype"].Value = this.GetYBLX(b2);
+			byte ybbh = data[data_tou + 1];
+			this.dataGridView1.Rows[yb_index].Cells["ybtype"].Value = this.GetYBLX(ybbh);
 			data_tou += 2;
 			data_tou += 2;
-			this.dataGridView1.Rows[yb_index].Cells["ybdz"].Value = this.GetBiaoDiZhi(data, data_tou, b);
+			this.dataGridView1.Rows[yb_index].Cells["ybdz"].Value = this.GetBiaoDiZhi(data, data_tou, xylx);
 			data_tou += 8;
 			data_tou += 2;
 			data_tou += 2;
@@ -483,10 +482,10 @@ namespace M_busToModbusPeiZhi
 						// Wait in ms is 3982000 / baud + 6200, using integer division. At 9600
 						// baud that is 414 + 6200 = 6614 ms. The UI thread sleeps for the whole
 						// wait, after the message box is closed.
-						int num = 3982000 / Convert.ToInt32(this.com_BTL.SelectedItem.ToString());
-						num += 6200;
+						int ddsj = 3982000 / Convert.ToInt32(this.com_BTL.SelectedItem.ToString());
+						ddsj += 6200;
 						MessageBox.Show(this, "请耐心等待!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-						System.Threading.Thread.Sleep(num);
+						System.Threading.Thread.Sleep(ddsj);
 					}
 					this.jszl = null;
 					MessageBox.Show(this, "读取结束!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -510,12 +509,12 @@ namespace M_busToModbusPeiZhi
 			{
 				// Reads ybdz from the first pzl rows. A missing row or empty cell throws, and the
 				// message is shown instead of the dialog.
-				string[] array = new string[this.pzl];
+				string[] dz = new string[this.pzl];
 				for (int i = 0; i < this.pzl; i++)
 				{
-					array[i] = this.dataGridView1.Rows[i].Cells["ybdz"].Value.ToString();
+					dz[i] = this.dataGridView1.Rows[i].Cells["ybdz"].Value.ToString();
 				}
-				Form_BCSJDZ form_BCSJDZ = new Form_BCSJDZ(this.pzl, array, this.sjgs, this.gzms);
+				Form_BCSJDZ form_BCSJDZ = new Form_BCSJDZ(this.pzl, dz, this.sjgs, this.gzms);
 				if (form_BCSJDZ.ShowDialog() == DialogResult.OK)
 				{
 				}
@@ -550,34 +549,31 @@ namespace M_busToModbusPeiZhi
 		/// </summary>
 		private float byteToFloat(byte[] data, int tou)
 		{
-			byte[] array = new byte[4];
-			float result;
+			byte[] bt = new byte[4];
 			if (this.sjgs == 0)
 			{
-				array[0] = data[tou + 1];
-				array[1] = data[tou];
-				array[2] = data[tou + 3];
-				array[3] = data[tou + 2];
+				bt[0] = data[tou + 1];
+				bt[1] = data[tou];
+				bt[2] = data[tou + 3];
+				bt[3] = data[tou + 2];
 			}
 			else
 			{
-				result = DataTo.ByteToFloat_(data, tou);
-				return result;
+				return DataTo.ByteToFloat_(data, tou);
 			}
-			result = DataTo.ByteToFloat(array, 0);
-			return result;
+			return DataTo.ByteToFloat(bt, 0);
 		}
 		private uint byteToUInt32(byte[] data, int tou)
 		{
 			// Reverses all four bytes.
-			byte[] array = new byte[]
+			byte[] bt = new byte[]
 			{
 				data[tou + 3],
 				data[tou + 2],
 				data[tou + 1],
 				data[tou]
 			};
-			return DataTo.ByteToUInt32(array, 0);
+			return DataTo.ByteToUInt32(bt, 0);
 		}
 		/// <summary>
 		/// Unknown codes return 错误代码 instead of throwing.
@@ -714,7 +710,7 @@ namespace M_busToModbusPeiZhi
 		}
 		private string LJRL_DW(byte dwbh)
 		{
-			string[] array = new string[]
+			string[] dw = new string[]
 			{
 				"J",
 				"KJ",
@@ -725,11 +721,11 @@ namespace M_busToModbusPeiZhi
 				"MWh"
 			};
 			// Codes 0..6 index the table; 7 and above give 错误代码.
-			if (dwbh >= array.Length)
+			if (dwbh >= dw.Length)
 			{
 				return "错误代码";
 			}
-			return array[(int)dwbh];
+			return dw[dwbh];
 		}
 		private string SJ_DW(byte dwbh)
 		{
@@ -926,8 +922,7 @@ namespace M_busToModbusPeiZhi
 		}
 		public byte[] receivedata()
 		{
-			byte[] result = this.ReceiveData();
-			return result;
+			return this.ReceiveData();
 		}
 		protected override void Dispose(bool disposing)
 		{
