@@ -54,7 +54,7 @@ namespace M_busToModbusPeiZhi
 				CBserialport.Items.Clear();
 				for (int i = 0; i < str.Length; i++)
 				{
-					CBserialport.Items.Add(str[i].ToString());
+					CBserialport.Items.Add(str[i]);
 				}
 				CBserialport.SelectedIndex = 0;
 			}
@@ -119,7 +119,7 @@ namespace M_busToModbusPeiZhi
 				// Com_list must be assigned before this setter, because GetComList fills
 				// CBserialport.
 				butShuaXin = value;
-				butShuaXin.Click += new System.EventHandler(this.pictureBox1_Click);
+				butShuaXin.Click += new System.EventHandler(this.ButShuaXin_Click);
 				butShuaXin.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ButShuaXin_MouseDown);
 				butShuaXin.MouseEnter += new System.EventHandler(this.ButShuaXin_MouseEnter);
 				butShuaXin.MouseLeave += new System.EventHandler(this.ButShuaXin_MouseLeave);
@@ -127,7 +127,7 @@ namespace M_busToModbusPeiZhi
 				this.GetComList();
 			}
 		}
-		private void pictureBox1_Click(object sender, System.EventArgs e)
+		private void ButShuaXin_Click(object sender, System.EventArgs e)
 		{
 			this.GetComList();
 		}
@@ -165,7 +165,7 @@ namespace M_busToModbusPeiZhi
 				value.Items.Clear();
 				foreach (string str in strs)
 				{
-					value.Items.Add(str.ToString());
+					value.Items.Add(str);
 				}
 				value.SelectedIndex = 0;
 			}
@@ -181,7 +181,7 @@ namespace M_busToModbusPeiZhi
 				value.Items.Clear();
 				foreach (string str in strs)
 				{
-					value.Items.Add(str.ToString());
+					value.Items.Add(str);
 				}
 				value.SelectedIndex = 0;
 			}
@@ -194,7 +194,7 @@ namespace M_busToModbusPeiZhi
 				value.Items.Clear();
 				foreach (string str in strs)
 				{
-					value.Items.Add(str.ToString());
+					value.Items.Add(str);
 				}
 				value.SelectedIndex = 0;
 			}
@@ -207,7 +207,7 @@ namespace M_busToModbusPeiZhi
 				value.Items.Clear();
 				foreach (string str in strs)
 				{
-					value.Items.Add(str.ToString());
+					value.Items.Add(str);
 				}
 				value.SelectedIndex = 0;
 			}
@@ -320,7 +320,6 @@ namespace M_busToModbusPeiZhi
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.Load(xmlurl);
 			XmlNode xn = xmlDoc.SelectSingleNode("NewDataSet");
-			XmlNodeList xnl = xn.ChildNodes;  //只有小表1,小表2
 			foreach (XmlNode xnn in xn)
 			{
 				XmlElement xe = (XmlElement)xnn;
@@ -372,7 +371,7 @@ namespace M_busToModbusPeiZhi
 				value.Items.Clear();
 				foreach (string str in strs)
 				{
-					value.Items.Add(str.ToString());
+					value.Items.Add(str);
 				}
 				value.SelectedIndex = 0;
 			}
@@ -383,11 +382,11 @@ namespace M_busToModbusPeiZhi
 		/// </summary>
 		/// <param name="data">要校验的字节数组</param>
 		/// <param name="tou">校验开始位置</param>
-		/// <param name="lengft">校验长度</param>
+		/// <param name="wei">校验结束位置（不含）</param>
 		/// <returns>返回CRC校验高字节和低字节</returns>
-		public byte[] Crc(byte[] data, int tou, int lengft)
+		public byte[] Crc(byte[] data, int tou, int wei)
 		{
-            int crcDT = CrcXiaoYan.CRC16(data, tou, lengft);
+            int crcDT = CrcXiaoYan.CRC16(data, tou, wei);
             byte[] bts = DataTo.IntToByte(crcDT);
 			return bts;
 		}
@@ -395,11 +394,11 @@ namespace M_busToModbusPeiZhi
 		/// 返回CRC校验高字节和低字节
 		/// </summary>
 		/// <param name="data">要校验的字节数组</param>
-		/// <param name="lengft">校验长度</param>
+		/// <param name="length">校验长度</param>
 		/// <returns>返回CRC校验高字节和低字节</returns>
-		public byte[] Crc(byte[] data, int lengft)
+		public byte[] Crc(byte[] data, int length)
 		{
-            int crcDT = CrcXiaoYan.CRC16(data, 0, lengft);
+            int crcDT = CrcXiaoYan.CRC16(data, 0, length);
             byte[] bts = DataTo.IntToByte(crcDT);
 			return bts;
 		}
@@ -1063,7 +1062,7 @@ namespace M_busToModbusPeiZhi
 			{
 				RecordLog("解析错误", "数据格式不对crc"); bts[0] = 1; return bts;
 			}
-			RecordLog("解析：CRC通过", ""); ;
+			RecordLog("解析：CRC通过", "");
 
 
 
