@@ -102,9 +102,9 @@ namespace M_busToModbusPeiZhi
                 DialogResult = DialogResult.OK;
         }
 
-        private void fileSystemWatcher1_Changed(object sender, RenamedEventArgs e)
+        private void fileSystemWatcher1_Renamed(object sender, RenamedEventArgs e)
         {
-            fileSystemWatcher1_Changed(sender, (FileSystemEventArgs)e);
+            fileSystemWatcher1_Changed(sender, e);
         }
 
         private void but_QD_MouseEnter(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace M_busToModbusPeiZhi
             fileSystemWatcher1.Changed += new FileSystemEventHandler(fileSystemWatcher1_Changed);
             fileSystemWatcher1.Created += new FileSystemEventHandler(fileSystemWatcher1_Changed);
             fileSystemWatcher1.Deleted += new FileSystemEventHandler(fileSystemWatcher1_Changed);
-            fileSystemWatcher1.Renamed += new RenamedEventHandler(fileSystemWatcher1_Changed);
+            fileSystemWatcher1.Renamed += new RenamedEventHandler(fileSystemWatcher1_Renamed);
 
             groupBox1.Controls.Add(label1);
             groupBox1.Controls.Add(but_QD);

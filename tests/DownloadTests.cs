@@ -124,7 +124,7 @@ namespace M_busToModbusPeiZhi.Tests
                 var watcher = Ui.Get<FileSystemWatcher>(of, "fileSystemWatcher1");
                 watcher.EnableRaisingEvents = false;
                 File.Move(Path.Combine("peizhi", "y.bin"), Path.Combine("peizhi", "y.khconfig"));
-                Ui.Call(of, "fileSystemWatcher1_Changed", watcher, new RenamedEventArgs(WatcherChangeTypes.Renamed, "peizhi", "y.khconfig", "y.bin"));
+                Ui.Call(of, "fileSystemWatcher1_Renamed", watcher, new RenamedEventArgs(WatcherChangeTypes.Renamed, "peizhi", "y.khconfig", "y.bin"));
                 Assert.Equal(2, list.Items.Count);
                 of.Close();
             }
