@@ -73,14 +73,14 @@ namespace M_busToModbusPeiZhi
         {
             try
             {
-                Form_ShengJi f_cs = new Form_ShengJi();
-                if (f_cs.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                Form_ShengJi f_sj = new Form_ShengJi();
+                if (f_sj.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                 }
                 else
                 { }
-                f_cs.Close();
-                f_cs.Dispose();
+                f_sj.Close();
+                f_sj.Dispose();
             }
             catch (Exception ex1)
             {
@@ -107,7 +107,7 @@ namespace M_busToModbusPeiZhi
                 }
                 pth += Path.DirectorySeparatorChar;
 
-                System.Diagnostics.Process.Start("explorer.exe", @pth);
+                System.Diagnostics.Process.Start("explorer.exe", pth);
                 // Holds the wait cursor for 800 ms before restoring the designer's hand cursor.
                 // The window takes no input during the pause.
                 System.Threading.Thread.Sleep(800);
